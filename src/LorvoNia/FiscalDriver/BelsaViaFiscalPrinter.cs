@@ -436,7 +436,7 @@ namespace LorvoNia.FiscalDriver
 			if (int.TryParse(SerialPortName, out int cashRegisterNumber))
 			{
                 InitFromCustomPort(SerialPortName);
-                return isAgentRunning || (isMultiAgengMode && Instances[cashRegisterNumber] != null);
+                return isAgentRunning || (isMultiAgengMode && Instances[SerialPortName] != null);
 			}
 
 			return false;
@@ -452,7 +452,7 @@ namespace LorvoNia.FiscalDriver
 			{
 				Log.Debug($"Local kasa, isAgentRunning={isAgentRunning}, isMultiAgengMode={isMultiAgengMode}");
                 InitFromCustomPort(Convert.ToString(Port));
-                rtn = isAgentRunning || (isMultiAgengMode && Instances[Port] != null);
+                rtn = isAgentRunning || (isMultiAgengMode && Instances[Convert.ToString(Port)] != null);
             }
 			else if (IPAddress.TryParse(IP, out IPAddress addr))
 			{
@@ -637,6 +637,7 @@ namespace LorvoNia.FiscalDriver
         public bool printRecVoid()
 		{
 			Log.Debug("Calling method [printRecVoid]");
+			lastPaymentInfo = null;
 			return DeleteActiveReceipt();
 		}
 
@@ -794,7 +795,7 @@ namespace LorvoNia.FiscalDriver
         public bool printRecTotalEx(double Sum, long type, string rrn)
         {
             Log.Debug("Calling method [printRecTotalEx]");
-            return true;
+            return printRecTotal(Sum, (int)type);
         }
 
         public bool setA(string barcode, bool print)

@@ -27,7 +27,7 @@ namespace LorvoNia.FiscalDriver
 
         private Dictionary<uint, string> mapPaymentName = new Dictionary<uint, string>();
 
-        private long _prItemCost = 0;
+        private long _prItemCost => (long)(openReceipt?.Goods.Sum(g => Math.Round(g.Price * g.Quantity)) ?? 0);
 
         #region Инициализация, открытие и закрытие полключения к ПРРО
         /// <summary>
@@ -38,7 +38,7 @@ namespace LorvoNia.FiscalDriver
             Log.Information("ProgId \"Lorvonia.ICS_EP_08\"");
             mapPaymentName.Add((uint)POS_DFS2.FPS_DFS_PAYMENT_TYPE.FPS_DFS_ALL, Type_cashless);
             mapPaymentName.Add((uint)POS_DFS2.FPS_DFS_PAYMENT_TYPE.FPS_DFS_CASH,
-                CSFPDriver.Config.Driver.Payments[(int)PaymentType.Cash]);
+                CSFPDriver.Config.Driver.Payments[(int)PaymentType.CASH]);
             mapPaymentName.Add((uint)POS_DFS2.FPS_DFS_PAYMENT_TYPE.FPS_DFS_CERT, Type_Certificate);
             mapPaymentName.Add((uint)POS_DFS2.FPS_DFS_PAYMENT_TYPE.FPS_DFS_DCARD, Type_Voucher);
         }
@@ -336,7 +336,7 @@ namespace LorvoNia.FiscalDriver
         public bool FPMakePeriodicShortReportOnDate( [In] byte ReportPassword, [In] DateTime FirstDate, [In] DateTime LastDate)
         {
             Log.Debug($"Calling method [FPMakePeriodicShortReportOnDate], {FirstDate:yyyyMMdd} - {LastDate:yyyyMMdd}");
-            if (CreatePeriodicalReport(FirstDate.ToString("yyyyMMdd"), LastDate.ToString("yyyyMMdd"), false))
+            if (CreatePeriodicalReport(FirstDate.ToString("yyyyMMdd"), LastDate.ToString("yyyyMMdd"), true))
                 return true;
             return true;
         }
@@ -351,7 +351,7 @@ namespace LorvoNia.FiscalDriver
         public bool FPMakePeriodicShortReportOnDateStr( [In] byte ReportPassword, [In][MarshalAs(UnmanagedType.BStr)] string FirstDateStr, [In][MarshalAs(UnmanagedType.BStr)] string LastDateStr)
         {
             Log.Debug("Calling method [FPMakePeriodicShortReportOnDateStr], " + FirstDateStr + " - " + LastDateStr);
-            if (CreatePeriodicalReport(FirstDateStr, LastDateStr, false))
+            if (CreatePeriodicalReport(FirstDateStr, LastDateStr, true))
                 return true;
             return true;
         }
@@ -458,7 +458,7 @@ namespace LorvoNia.FiscalDriver
                 {
                     Type = "CASH",
                     Value = PaymentSum,
-                    Label = CSFPDriver.Config.Driver.Payments[(int)PaymentType.Cash]
+                    Label = CSFPDriver.Config.Driver.Payments[(int)PaymentType.CASH]
                 });
             }
             else if (PaymentForm == (byte)POS_DFS2.FPS_DFS_PAYMENT_TYPE.FPS_DFS_ALL) // Без готівкова, payment_system не вказується
@@ -1310,7 +1310,7 @@ namespace LorvoNia.FiscalDriver
         {
             get
             {
-                string value = "0";
+                string value = this.prDaySaleSumOnPayForm1.ToString();
                 Log.Debug("Get prop [prDaySaleSumOnPayForm1Str], value=[" + value + "]");
                 return value;
             }
@@ -1349,7 +1349,7 @@ namespace LorvoNia.FiscalDriver
         {
             get
             {
-                string value = "0";
+                string value = this.prDaySaleSumOnPayForm4.ToString();
                
                 Log.Debug("Get prop [prDaySaleSumOnPayForm4Str], value=[" + value + "]");
                 return value;
@@ -1363,7 +1363,7 @@ namespace LorvoNia.FiscalDriver
         {
             get
             {
-                string value = "0";
+                string value = this.prDaySaleSumOnPayForm5.ToString();
                 Log.Debug("Get prop [prDaySaleSumOnPayForm5Str], value=[" + value + "]");
                 return value;
             }
@@ -1376,7 +1376,7 @@ namespace LorvoNia.FiscalDriver
         {
             get
             {
-                string value = "0";
+                string value = this.prDaySaleSumOnPayForm6.ToString();
                 Log.Debug("Get prop [prDaySaleSumOnPayForm6Str], value=[" + value + "]");
                 return value;
             }
@@ -1602,7 +1602,7 @@ namespace LorvoNia.FiscalDriver
         {
             get
             {
-                string value = "0";
+                string value = this.prDayRefundSumOnPayForm1.ToString();
                 Log.Debug("Get prop [prDayRefundSumOnPayForm1Str], value=[" + value + "]");
                 return value;
             }
@@ -1641,7 +1641,7 @@ namespace LorvoNia.FiscalDriver
         {
             get
             {
-                string value = "0";
+                string value = this.prDayRefundSumOnPayForm4.ToString();
                 Log.Debug("Get prop [prDayRefundSumOnPayForm4Str], value=[" + value + "]");
                 return value;
             }
@@ -1654,7 +1654,7 @@ namespace LorvoNia.FiscalDriver
         {
             get
             {
-                string value = "0";
+                string value = this.prDayRefundSumOnPayForm5.ToString();
                 Log.Debug("Get prop [prDayRefundSumOnPayForm5Str], value=[" + value + "]");
                 return value;
             }
@@ -1667,7 +1667,7 @@ namespace LorvoNia.FiscalDriver
         {
             get
             {
-                string value = "0";
+                string value = this.prDayRefundSumOnPayForm6.ToString();
                 Log.Debug("Get prop [prDayRefundSumOnPayForm6Str], value=[" + value + "]");
                 return value;
             }
@@ -2669,6 +2669,1758 @@ namespace LorvoNia.FiscalDriver
         /// Количество снятий наличных за день в формате строки
         /// </summary>
         public string prCashWithDrawalsCountStr => this.prCashWithDrawalsCount.ToString();
+        #endregion
+
+        #region Члены ICSFPDriver
+
+        /// <summary>
+        /// Открытие COM-порта, к которому подключен регистратор, по имени порта
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPOpenStr([In][MarshalAs(UnmanagedType.BStr)] string COMport, [In] UInt32 BaudRate, [In] byte ReadTimeout, [In] byte WriteTimeout, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPOpenStr], COMport={COMport}, BaudRate={BaudRate}", COMport, BaudRate);
+            return isAgentRunning ? (int)POS_DFS2.CSErrors.SUCCESS : (int)POS_DFS2.CSErrors.FAILURE;
+        }
+
+        /// <summary>
+        /// Продажа по позиции чека
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPSaleItem([In] Int32 Qty, [In] byte QtyPrecision, [In] bool PrintEAN13, [In] bool PrintSingleQty, [In] bool PrintFromMemory, [In] Int32 ItemPrice, [In] byte ItemTax, [In][MarshalAs(UnmanagedType.BStr)] string ItemName, [In] Int64 ItemCode, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPSaleItem], Qty={Qty}, QtyPrecision={QtyPrecision}, ItemPrice={ItemPrice}, ItemTax={ItemTax}, ItemName={ItemName}, ItemCode={ItemCode}",
+                Qty, QtyPrecision, ItemPrice, ItemTax, ItemName, ItemCode);
+            return this.AddReceiptItem(ItemName, ItemPrice, Qty / Math.Pow(10, QtyPrecision), new List<int> { ItemTax }, 0, false, ItemCode.ToString()) ? (int)POS_DFS2.CSErrors.SUCCESS : (int)POS_DFS2.CSErrors.FAILURE;
+        }
+
+        /// <summary>
+        /// Возврат по позиции чека
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPRefundItem([In] Int32 Qty, [In] byte QtyPrecision, [In] bool PrintEAN13, [In] bool PrintSingleQty, [In] bool PrintFromMemory, [In] Int32 ItemPrice, [In] byte ItemTax, [In][MarshalAs(UnmanagedType.BStr)] string ItemName, [In] Int64 ItemCode, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPRefundItem], Qty={Qty}, QtyPrecision={QtyPrecision}, ItemPrice={ItemPrice}, ItemTax={ItemTax}, ItemName={ItemName}, ItemCode={ItemCode}",
+                Qty, QtyPrecision, ItemPrice, ItemTax, ItemName, ItemCode);
+            return this.AddReceiptItem(ItemName, ItemPrice, Qty / Math.Pow(10, QtyPrecision), new List<int> { ItemTax }, 0, true, ItemCode.ToString()) ? (int)POS_DFS2.CSErrors.SUCCESS : (int)POS_DFS2.CSErrors.FAILURE;
+        }
+
+        /// <summary>
+        /// Формирование полного сводного отчета за указанный интервал дат
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPMakePeriodicReportOnDate([In] byte ReportPassword, [In] System.DateTime FirstDate, [In] System.DateTime LastDate, [Out] bool Result)
+        {
+            Log.Debug($"Calling method [FPMakePeriodicReportOnDate], {FirstDate:yyyyMMdd} - {LastDate:yyyyMMdd}");
+            return CreatePeriodicalReport(FirstDate.ToString("yyyyMMdd"), LastDate.ToString("yyyyMMdd"), false) ? (int)POS_DFS2.CSErrors.SUCCESS : (int)POS_DFS2.CSErrors.FAILURE;
+        }
+
+        /// <summary>
+        /// Формирование полного сводного отчета за указанный интервал дат
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPMakePeriodicReportOnDateStr([In] byte ReportPassword, [In][MarshalAs(UnmanagedType.BStr)] string FirstDateStr, [In][MarshalAs(UnmanagedType.BStr)] string LastDateStr, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPMakePeriodicReportOnDateStr], " + FirstDateStr + " - " + LastDateStr);
+            return CreatePeriodicalReport(FirstDateStr, LastDateStr, false) ? (int)POS_DFS2.CSErrors.SUCCESS : (int)POS_DFS2.CSErrors.FAILURE;
+        }
+
+        /// <summary>
+        /// Регистрация оплаты картой в чеке в ПРРО ДФС
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPPaymentByCard([In] byte PaymentForm, [In] UInt32 PaymentSum, [In] bool AutoCloseReceipt, [In] bool AsFiscalReceipt, [In][MarshalAs(UnmanagedType.BStr)] string CardInfo, [In][MarshalAs(UnmanagedType.BStr)] string AuthCode, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPPaymentByCard], PaymentForm={PaymentForm}, PaymentSum={PaymentSum}, CardInfo={CardInfo}, AuthCode={AuthCode}",
+                PaymentForm, PaymentSum, CardInfo, AuthCode);
+            FPPayment(PaymentForm, PaymentSum, AutoCloseReceipt, AsFiscalReceipt, AuthCode);
+            var payment = paymentInfoEx.Payments.Last();
+            payment.CardMask = CardInfo;
+            payment.AuthCode = AuthCode;
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Печать штрих-кода EAN13 товара
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPPrintBarcodeOnItem([In][MarshalAs(UnmanagedType.BStr)] string SerialEAN13, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPPrintBarcodeOnItem], SerialEAN13=" + SerialEAN13);
+            this.ItemBarcode = SerialEAN13;
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Смена пароля пользователя
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPSetPassword([In] byte UserID, [In] byte OldPassword, [In] byte NewPassword, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPSetPassword]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Прогон ленты на одну строку
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPLineFeed([Out] bool Result)
+        {
+            Log.Debug("Calling method [FPLineFeed]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Установка рекламной строки заголовка чека
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPSetAdvHeaderLine([In] byte LineID, [In][MarshalAs(UnmanagedType.BStr)] string TextLine, [In] bool isDoubleWidth, [In] bool isDoubleHeight, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPSetAdvHeaderLine]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Установка рекламной строки окончания чека
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPSetAdvTrailerLine([In] byte LineID, [In][MarshalAs(UnmanagedType.BStr)] string TextLine, [In] bool isDoubleWidth, [In] bool isDoubleHeight, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPSetAdvTrailerLine]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Установка текущей даты в ФРРО
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPSetCurrentDate([In] DateTime CurrentDate, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPSetCurrentDate]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Установка текущей даты в ФРРО строкой
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPSetCurrentDateStr([In][MarshalAs(UnmanagedType.BStr)] string CurrentDateStr, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPSetCurrentDateStr]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Установка текущего времени в ФРРО
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPSetCurrentTime([In] DateTime CurrentTime, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPSetCurrentTime]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Установка текущего времени в ФРРО строкой
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPSetCurrentTimeStr([In][MarshalAs(UnmanagedType.BStr)] string CurrentTimeStr, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPSetCurrentTimeStr]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Запрос текущего времени ФРРО
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPGetCurrentTime([Out] bool Result)
+        {
+            Log.Debug("Calling method [FPGetCurrentTime]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Печать версии аппаратного обеспечения
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPPrintHardwareVersion([Out] bool Result)
+        {
+            Log.Debug("Calling method [FPPrintHardwareVersion]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Печать пакета КСЕФ по номеру
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPPrintKsefPacket([In] UInt32 PacketID, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPPrintKsefPacket]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Печать диапазона пакетов КСЕФ
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPPrintKsefRange([In] UInt64 FirstPacketID, [In] UInt64 LastPacketID, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPPrintKsefRange]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Переключение режима онлайн печати
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPOnlineModeSwitch([Out] bool Result)
+        {
+            Log.Debug("Calling method [FPOnlineModeSwitch]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Переключение режима дисплея покупателя
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPCustomerDisplayModeSwitch([Out] bool Result)
+        {
+            Log.Debug("Calling method [FPCustomerDisplayModeSwitch]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Смена скорости COM-порта регистратора
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPChangeBaudRate([In] byte BaudRateIndex, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPChangeBaudRate]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Печать строки сервисного отчета
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPPrintServiceReportByLine([In][MarshalAs(UnmanagedType.BStr)] string TextLine, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPPrintServiceReportByLine]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Печать многострочного сервисного отчета
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPPrintServiceReportMultiLine([In][MarshalAs(UnmanagedType.BStr)] string MultiLineText, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPPrintServiceReportMultiLine]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Выключение рекламного поля операторского правила фискализации
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPDisableLogo([In] byte ProgPassword, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPDisableLogo]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Запись ставок налогов в память ФРРО
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPSetTaxRates([In] byte ProgPassword, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPSetTaxRates]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Программирование товара в памяти ФРРО
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPProgItem([In] byte ProgPassword, [In] byte QtyPrecision, [In] bool isRefundItem, [In] Int32 ItemPrice, [In] byte ItemTax, [In][MarshalAs(UnmanagedType.BStr)] string ItemName, [In] Int64 ItemCode, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPProgItem]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Программирование товара в памяти ФРРО по строковому коду
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPProgItemStr([In] byte ProgPassword, [In] byte QtyPrecision, [In] bool isRefundItem, [In] Int32 ItemPrice, [In] byte ItemTax, [In][MarshalAs(UnmanagedType.BStr)] string ItemName, [In][MarshalAs(UnmanagedType.BStr)] string ItemCodeStr, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPProgItemStr]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Отчет по товарам в диапазоне кодов
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPMakeReportOnItems([In] byte ReportPassword, [In] Int64 FirstItemCode, [In] Int64 LastItemCode, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPMakeReportOnItems]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Отчет по товарам в диапазоне строковых кодов
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPMakeReportOnItemsStr([In] byte ReportPassword, [In][MarshalAs(UnmanagedType.BStr)] string FirstItemCodeStr, [In][MarshalAs(UnmanagedType.BStr)] string LastItemCodeStr, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPMakeReportOnItemsStr]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Периодический отчет по номерам отчетов с гашением
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPMakePeriodicReportOnNumber([In] byte ReportPassword, [In] byte FirstNumber, [In] byte LastNumber, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPMakePeriodicReportOnNumber]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Переключение режима отрезчика
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPCutterModeSwitch([Out] bool Result)
+        {
+            Log.Debug("Calling method [FPCutterModeSwitch]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Чтение названий форм оплаты из ФРРО
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPGetPaymentFormNames([Out] bool Result)
+        {
+            Log.Debug("Calling method [FPGetPaymentFormNames]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Чтение данных товара из памяти ФРРО
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPGetItemData([In] Int64 ItemCode, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPGetItemData]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Чтение данных товара из памяти ФРРО по строковому коду
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPGetItemDataStr([In][MarshalAs(UnmanagedType.BStr)] string ItemCodeStr, [Out] bool Result)
+        {
+            Log.Debug("Calling method [FPGetItemDataStr]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Чтение данных текущего чека из ФРРО
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPGetCurrentReceiptData([Out] bool Result)
+        {
+            Log.Debug("Calling method [FPGetCurrentReceiptData]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Чтение данных корректировок за день
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPGetDayCorrectionsData([Out] bool Result)
+        {
+            Log.Debug("Calling method [FPGetDayCorrectionsData]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Чтение сумм дополнительных налогов за день
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPGetDaySumOfAddTaxes([Out] bool Result)
+        {
+            Log.Debug("Calling method [FPGetDaySumOfAddTaxes]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Печать состояния модема
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int FPPrintModemStatus([Out] bool Result)
+        {
+            Log.Debug("Calling method [FPPrintModemStatus]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        private bool _glPropertiesAutoUpdateMode = false;
+
+        /// <summary>
+        /// Устанавливка/Чтение параметра glPropertiesAutoUpdateMode
+        /// </summary>
+        public bool glPropertiesAutoUpdateMode
+        {
+            get
+            {
+                bool value = _glPropertiesAutoUpdateMode;
+                Log.Debug("Get prop [glPropertiesAutoUpdateMode], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [glPropertiesAutoUpdateMode], value={value}", value);
+                _glPropertiesAutoUpdateMode = value;
+            }
+        }
+
+        private byte _prTaxRatesCount = 0;
+
+        /// <summary>
+        /// Установка и чтение количества ставок налогов
+        /// </summary>
+        public byte prTaxRatesCount
+        {
+            get
+            {
+                byte value = _prTaxRatesCount;
+                Log.Debug("Get prop [prTaxRatesCount], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prTaxRatesCount], value={value}", value);
+                _prTaxRatesCount = value;
+            }
+        }
+
+        private bool _prAddTaxType = false;
+
+        /// <summary>
+        /// Установка и чтение типа дополнительного налога
+        /// </summary>
+        public bool prAddTaxType
+        {
+            get
+            {
+                bool value = _prAddTaxType;
+                Log.Debug("Get prop [prAddTaxType], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prAddTaxType], value={value}", value);
+                _prAddTaxType = value;
+            }
+        }
+
+        private int _prAddFeeRate1 = 0;
+
+        /// <summary>
+        /// Установка и чтение ставки сбора prAddFeeRate1
+        /// </summary>
+        public int prAddFeeRate1
+        {
+            get
+            {
+                int value = _prAddFeeRate1;
+                Log.Debug("Get prop [prAddFeeRate1], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prAddFeeRate1], value={value}", value);
+                _prAddFeeRate1 = value;
+            }
+        }
+
+        private int _prAddFeeRate2 = 0;
+
+        /// <summary>
+        /// Установка и чтение ставки сбора prAddFeeRate2
+        /// </summary>
+        public int prAddFeeRate2
+        {
+            get
+            {
+                int value = _prAddFeeRate2;
+                Log.Debug("Get prop [prAddFeeRate2], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prAddFeeRate2], value={value}", value);
+                _prAddFeeRate2 = value;
+            }
+        }
+
+        private int _prAddFeeRate3 = 0;
+
+        /// <summary>
+        /// Установка и чтение ставки сбора prAddFeeRate3
+        /// </summary>
+        public int prAddFeeRate3
+        {
+            get
+            {
+                int value = _prAddFeeRate3;
+                Log.Debug("Get prop [prAddFeeRate3], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prAddFeeRate3], value={value}", value);
+                _prAddFeeRate3 = value;
+            }
+        }
+
+        private int _prAddFeeRate4 = 0;
+
+        /// <summary>
+        /// Установка и чтение ставки сбора prAddFeeRate4
+        /// </summary>
+        public int prAddFeeRate4
+        {
+            get
+            {
+                int value = _prAddFeeRate4;
+                Log.Debug("Get prop [prAddFeeRate4], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prAddFeeRate4], value={value}", value);
+                _prAddFeeRate4 = value;
+            }
+        }
+
+        private int _prAddFeeRate5 = 0;
+
+        /// <summary>
+        /// Установка и чтение ставки сбора prAddFeeRate5
+        /// </summary>
+        public int prAddFeeRate5
+        {
+            get
+            {
+                int value = _prAddFeeRate5;
+                Log.Debug("Get prop [prAddFeeRate5], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prAddFeeRate5], value={value}", value);
+                _prAddFeeRate5 = value;
+            }
+        }
+
+        private int _prAddFeeRate6 = 0;
+
+        /// <summary>
+        /// Установка и чтение ставки сбора prAddFeeRate6
+        /// </summary>
+        public int prAddFeeRate6
+        {
+            get
+            {
+                int value = _prAddFeeRate6;
+                Log.Debug("Get prop [prAddFeeRate6], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prAddFeeRate6], value={value}", value);
+                _prAddFeeRate6 = value;
+            }
+        }
+
+        private bool _prTaxOnAddFee1 = false;
+
+        /// <summary>
+        /// Установка и чтение налога на сбор prTaxOnAddFee1
+        /// </summary>
+        public bool prTaxOnAddFee1
+        {
+            get
+            {
+                bool value = _prTaxOnAddFee1;
+                Log.Debug("Get prop [prTaxOnAddFee1], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prTaxOnAddFee1], value={value}", value);
+                _prTaxOnAddFee1 = value;
+            }
+        }
+
+        private int _prTaxOnAddFee2 = 0;
+
+        /// <summary>
+        /// Установка и чтение налога на сбор prTaxOnAddFee2
+        /// </summary>
+        public int prTaxOnAddFee2
+        {
+            get
+            {
+                int value = _prTaxOnAddFee2;
+                Log.Debug("Get prop [prTaxOnAddFee2], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prTaxOnAddFee2], value={value}", value);
+                _prTaxOnAddFee2 = value;
+            }
+        }
+
+        private int _prTaxOnAddFee3 = 0;
+
+        /// <summary>
+        /// Установка и чтение налога на сбор prTaxOnAddFee3
+        /// </summary>
+        public int prTaxOnAddFee3
+        {
+            get
+            {
+                int value = _prTaxOnAddFee3;
+                Log.Debug("Get prop [prTaxOnAddFee3], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prTaxOnAddFee3], value={value}", value);
+                _prTaxOnAddFee3 = value;
+            }
+        }
+
+        private int _prTaxOnAddFee4 = 0;
+
+        /// <summary>
+        /// Установка и чтение налога на сбор prTaxOnAddFee4
+        /// </summary>
+        public int prTaxOnAddFee4
+        {
+            get
+            {
+                int value = _prTaxOnAddFee4;
+                Log.Debug("Get prop [prTaxOnAddFee4], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prTaxOnAddFee4], value={value}", value);
+                _prTaxOnAddFee4 = value;
+            }
+        }
+
+        private int _prTaxOnAddFee5 = 0;
+
+        /// <summary>
+        /// Установка и чтение налога на сбор prTaxOnAddFee5
+        /// </summary>
+        public int prTaxOnAddFee5
+        {
+            get
+            {
+                int value = _prTaxOnAddFee5;
+                Log.Debug("Get prop [prTaxOnAddFee5], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prTaxOnAddFee5], value={value}", value);
+                _prTaxOnAddFee5 = value;
+            }
+        }
+
+        private int _prTaxOnAddFee6 = 0;
+
+        /// <summary>
+        /// Установка и чтение налога на сбор prTaxOnAddFee6
+        /// </summary>
+        public int prTaxOnAddFee6
+        {
+            get
+            {
+                int value = _prTaxOnAddFee6;
+                Log.Debug("Get prop [prTaxOnAddFee6], value={value}", value);
+                return value;
+            }
+            set
+            {
+                Log.Debug("Set prop [prTaxOnAddFee6], value={value}", value);
+                _prTaxOnAddFee6 = value;
+            }
+        }
+
+        /// <summary>
+        /// Стоимость активного чека с учетом скидок и надбавок в копейках
+        /// </summary>
+        public long prSumTotal => this.prItemCost - this.prSumDiscount + this.prSumMarkup;
+
+        /// <summary>
+        /// Стоимость активного чека по позициям в копейках строкой
+        /// </summary>
+        public string prItemCostStr => this.prItemCost.ToString();
+
+        /// <summary>
+        /// Сумма скидок активного чека в копейках
+        /// </summary>
+        public long prSumDiscount
+        {
+            get
+            {
+                var value = ReceiptAdjustments(DiscountType.DISCOUNT);
+                Log.Debug($"Get prop [prSumDiscount], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма скидок активного чека строкой
+        /// </summary>
+        public string prSumDiscountStr => this.prSumDiscount.ToString();
+
+        /// <summary>
+        /// Сумма надбавок активного чека в копейках
+        /// </summary>
+        public long prSumMarkup
+        {
+            get
+            {
+                var value = ReceiptAdjustments(DiscountType.EXTRA_CHARGE);
+                Log.Debug($"Get prop [prSumMarkup], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма надбавок активного чека строкой
+        /// </summary>
+        public string prSumMarkupStr => this.prSumMarkup.ToString();
+
+        /// <summary>
+        /// Стоимость активного чека с учетом скидок и надбавок строкой
+        /// </summary>
+        public string prSumTotalStr => this.prSumTotal.ToString();
+
+        /// <summary>
+        /// Остаток к оплате активного чека в копейках
+        /// </summary>
+        public long prSumBalance
+        {
+            get
+            {
+                var value = this.prSumTotal - (long)(paymentInfoEx?.Payments.Sum(p => p.Value) ?? 0);
+                Log.Debug($"Get prop [prSumBalance], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Остаток к оплате активного чека строкой
+        /// </summary>
+        public string prSumBalanceStr => this.prSumBalance.ToString();
+
+        /// <summary>
+        /// Количество позиций в активном чеке
+        /// </summary>
+        public byte prCurReceiptItemCount
+        {
+            get
+            {
+                var value = (byte)(openReceipt?.Goods.Count ?? 0);
+                Log.Debug($"Get prop [prCurReceiptItemCount], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Количество позиций в активном чеке
+        /// </summary>
+        public byte prItemsCount
+        {
+            get
+            {
+                var value = (byte)(openReceipt?.Goods.Count ?? 0);
+                Log.Debug($"Get prop [prItemsCount], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Количество позиций в активном чеке строкой
+        /// </summary>
+        public string prItemsCountStr => this.prItemsCount.ToString();
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 1 в активном чеке
+        /// </summary>
+        public ulong prCurReceiptPayForm1Sum => CurReceiptPayFormSum(1);
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 2 в активном чеке
+        /// </summary>
+        public ulong prCurReceiptPayForm2Sum => CurReceiptPayFormSum(2);
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 3 в активном чеке
+        /// </summary>
+        public ulong prCurReceiptPayForm3Sum => CurReceiptPayFormSum(3);
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 4 в активном чеке
+        /// </summary>
+        public ulong prCurReceiptPayForm4Sum => CurReceiptPayFormSum(4);
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 5 в активном чеке
+        /// </summary>
+        public ulong prCurReceiptPayForm5Sum => CurReceiptPayFormSum(5);
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 6 в активном чеке
+        /// </summary>
+        public ulong prCurReceiptPayForm6Sum => CurReceiptPayFormSum(6);
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 7 в активном чеке
+        /// </summary>
+        public ulong prCurReceiptPayForm7Sum => CurReceiptPayFormSum(7);
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 8 в активном чеке
+        /// </summary>
+        public ulong prCurReceiptPayForm8Sum => CurReceiptPayFormSum(8);
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 9 в активном чеке
+        /// </summary>
+        public ulong prCurReceiptPayForm9Sum => CurReceiptPayFormSum(9);
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 10 в активном чеке
+        /// </summary>
+        public ulong prCurReceiptPayForm10Sum => CurReceiptPayFormSum(10);
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 1 в активном чеке (Int32)
+        /// </summary>
+        public int prCurReceiptPayForm1SumStr => (int)this.prCurReceiptPayForm1Sum;
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 2 в активном чеке (Int32)
+        /// </summary>
+        public int prCurReceiptPayForm2SumStr => (int)this.prCurReceiptPayForm2Sum;
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 3 в активном чеке (Int32)
+        /// </summary>
+        public int prCurReceiptPayForm3SumStr => (int)this.prCurReceiptPayForm3Sum;
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 4 в активном чеке (Int32)
+        /// </summary>
+        public int prCurReceiptPayForm4SumStr => (int)this.prCurReceiptPayForm4Sum;
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 5 в активном чеке (Int32)
+        /// </summary>
+        public int prCurReceiptPayForm5SumStr => (int)this.prCurReceiptPayForm5Sum;
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 6 в активном чеке (Int32)
+        /// </summary>
+        public int prCurReceiptPayForm6SumStr => (int)this.prCurReceiptPayForm6Sum;
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 7 в активном чеке (Int32)
+        /// </summary>
+        public int prCurReceiptPayForm7SumStr => (int)this.prCurReceiptPayForm7Sum;
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 8 в активном чеке (Int32)
+        /// </summary>
+        public int prCurReceiptPayForm8SumStr => (int)this.prCurReceiptPayForm8Sum;
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 9 в активном чеке (Int32)
+        /// </summary>
+        public int prCurReceiptPayForm9SumStr => (int)this.prCurReceiptPayForm9Sum;
+
+        /// <summary>
+        /// Сумма оплат по форме оплаты 10 в активном чеке (Int32)
+        /// </summary>
+        public int prCurReceiptPayForm10SumStr => (int)this.prCurReceiptPayForm10Sum;
+
+        /// <summary>
+        /// Наименование формы оплаты 1
+        /// </summary>
+        public string prNamePaymentForm1 => GetPaymentName(0);
+
+        /// <summary>
+        /// Наименование формы оплаты 2
+        /// </summary>
+        public string prNamePaymentForm2 => GetPaymentName(1);
+
+        /// <summary>
+        /// Наименование формы оплаты 3
+        /// </summary>
+        public string prNamePaymentForm3 => GetPaymentName(2);
+
+        /// <summary>
+        /// Наименование формы оплаты 4
+        /// </summary>
+        public string prNamePaymentForm4 => GetPaymentName(3);
+
+        /// <summary>
+        /// Наименование формы оплаты 5
+        /// </summary>
+        public string prNamePaymentForm5 => GetPaymentName(4);
+
+        /// <summary>
+        /// Наименование формы оплаты 6
+        /// </summary>
+        public string prNamePaymentForm6 => GetPaymentName(5);
+
+        /// <summary>
+        /// Наименование формы оплаты 7
+        /// </summary>
+        public string prNamePaymentForm7 => GetPaymentName(6);
+
+        /// <summary>
+        /// Наименование формы оплаты 8
+        /// </summary>
+        public string prNamePaymentForm8 => GetPaymentName(7);
+
+        /// <summary>
+        /// Наименование формы оплаты 9
+        /// </summary>
+        public string prNamePaymentForm9 => GetPaymentName(8);
+
+        /// <summary>
+        /// Наименование формы оплаты 10
+        /// </summary>
+        public string prNamePaymentForm10 => GetPaymentName(9);
+
+        /// <summary>
+        /// Налоговый номер организации
+        /// </summary>
+        public string prTaxNumber
+        {
+            get
+            {
+                var value = this.kasaInfo.Organization?.Tax_number;
+                Log.Debug($"Get prop [prTaxNumber], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Строка заголовка 1: наименование организации
+        /// </summary>
+        public string prHeadLine1
+        {
+            get
+            {
+                var value = this.kasaInfo.Organization?.Title;
+                Log.Debug($"Get prop [prHeadLine1], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Строка заголовка 2: наименование кассы
+        /// </summary>
+        public string prHeadLine2
+        {
+            get
+            {
+                var value = this.kasaInfo.Cash_register?.Title;
+                Log.Debug($"Get prop [prHeadLine2], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Строка заголовка 3: адрес организации
+        /// </summary>
+        public string prHeadLine3
+        {
+            get
+            {
+                var value = this.kasaInfo.Organization?.Address;
+                Log.Debug($"Get prop [prHeadLine3], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Дата фискализации (агент ее не сообщает)
+        /// </summary>
+        public DateTime prDateFiscalization
+        {
+            get
+            {
+                var value = DateTime.MinValue;
+                Log.Debug($"Get prop [prDateFiscalization], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Дата фискализации строкой
+        /// </summary>
+        public string prDateFiscalizationStr
+        {
+            get
+            {
+                var value = string.Empty;
+                Log.Debug($"Get prop [prDateFiscalizationStr], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Время фискализации (агент его не сообщает)
+        /// </summary>
+        public DateTime prTimeFiscalization
+        {
+            get
+            {
+                var value = DateTime.MinValue;
+                Log.Debug($"Get prop [prTimeFiscalization], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Время фискализации строкой
+        /// </summary>
+        public string prTimeFiscalizationStr
+        {
+            get
+            {
+                var value = string.Empty;
+                Log.Debug($"Get prop [prTimeFiscalizationStr], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Версия драйвера
+        /// </summary>
+        public string prHardwareVersion
+        {
+            get
+            {
+                var value = this.Version;
+                Log.Debug($"Get prop [prHardwareVersion], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Номер последнего чека
+        /// </summary>
+        public ulong prKSEFPacket
+        {
+            get
+            {
+                var value = (ulong)(kasaInfo.Documents_state?.Last_receipt_code ?? 0);
+                Log.Debug($"Get prop [prKSEFPacket], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Номер последнего чека строкой
+        /// </summary>
+        public string prKSEFPacketStr => this.prKSEFPacket.ToString();
+
+        /// <summary>
+        /// Номер последнего отчета с гашением строкой
+        /// </summary>
+        public string prCurrentZReportStr => this.prCurrentZReport.ToString();
+
+        /// <summary>
+        /// Текущее время
+        /// </summary>
+        public DateTime prCurrentTime { get => DateTime.Now; }
+
+        /// <summary>
+        /// Сумма продаж за день по налогу А
+        /// </summary>
+        public ulong prDaySaleSumOnTax1 => DayTaxTurnover("А", false);
+
+        /// <summary>
+        /// Сумма продаж за день по налогу Б
+        /// </summary>
+        public ulong prDaySaleSumOnTax2 => DayTaxTurnover("Б", false);
+
+        /// <summary>
+        /// Сумма продаж за день по налогу В
+        /// </summary>
+        public ulong prDaySaleSumOnTax3 => DayTaxTurnover("В", false);
+
+        /// <summary>
+        /// Сумма продаж за день по налогу Г
+        /// </summary>
+        public ulong prDaySaleSumOnTax4 => DayTaxTurnover("Г", false);
+
+        /// <summary>
+        /// Сумма продаж за день по налогу Д
+        /// </summary>
+        public ulong prDaySaleSumOnTax5 => DayTaxTurnover("Д", false);
+
+        /// <summary>
+        /// Сумма продаж за день по налогу Е
+        /// </summary>
+        public ulong prDaySaleSumOnTax6 => DayTaxTurnover("Е", false);
+
+        /// <summary>
+        /// Сумма продаж за день по налогу А строкой
+        /// </summary>
+        public string prDaySaleSumOnTax1Str => this.prDaySaleSumOnTax1.ToString();
+
+        /// <summary>
+        /// Сумма продаж за день по налогу Б строкой
+        /// </summary>
+        public string prDaySaleSumOnTax2Str => this.prDaySaleSumOnTax2.ToString();
+
+        /// <summary>
+        /// Сумма продаж за день по налогу В строкой
+        /// </summary>
+        public string prDaySaleSumOnTax3Str => this.prDaySaleSumOnTax3.ToString();
+
+        /// <summary>
+        /// Сумма продаж за день по налогу Г строкой
+        /// </summary>
+        public string prDaySaleSumOnTax4Str => this.prDaySaleSumOnTax4.ToString();
+
+        /// <summary>
+        /// Сумма продаж за день по налогу Д строкой
+        /// </summary>
+        public string prDaySaleSumOnTax5Str => this.prDaySaleSumOnTax5.ToString();
+
+        /// <summary>
+        /// Сумма продаж за день по налогу Е строкой
+        /// </summary>
+        public string prDaySaleSumOnTax6Str => this.prDaySaleSumOnTax6.ToString();
+
+        /// <summary>
+        /// Сумма возвратов за день по налогу А
+        /// </summary>
+        public ulong prDayRefundSumOnTax1 => DayTaxTurnover("А", true);
+
+        /// <summary>
+        /// Сумма возвратов за день по налогу Б
+        /// </summary>
+        public ulong prDayRefundSumOnTax2 => DayTaxTurnover("Б", true);
+
+        /// <summary>
+        /// Сумма возвратов за день по налогу В
+        /// </summary>
+        public ulong prDayRefundSumOnTax3 => DayTaxTurnover("В", true);
+
+        /// <summary>
+        /// Сумма возвратов за день по налогу Г
+        /// </summary>
+        public ulong prDayRefundSumOnTax4 => DayTaxTurnover("Г", true);
+
+        /// <summary>
+        /// Сумма возвратов за день по налогу Д
+        /// </summary>
+        public ulong prDayRefundSumOnTax5 => DayTaxTurnover("Д", true);
+
+        /// <summary>
+        /// Сумма возвратов за день по налогу Е
+        /// </summary>
+        public ulong prDayRefundSumOnTax6 => DayTaxTurnover("Е", true);
+
+        /// <summary>
+        /// Сумма возвратов за день по налогу А строкой
+        /// </summary>
+        public string prDayRefundSumOnTax1Str => this.prDayRefundSumOnTax1.ToString();
+
+        /// <summary>
+        /// Сумма возвратов за день по налогу Б строкой
+        /// </summary>
+        public string prDayRefundSumOnTax2Str => this.prDayRefundSumOnTax2.ToString();
+
+        /// <summary>
+        /// Сумма возвратов за день по налогу В строкой
+        /// </summary>
+        public string prDayRefundSumOnTax3Str => this.prDayRefundSumOnTax3.ToString();
+
+        /// <summary>
+        /// Сумма возвратов за день по налогу Г строкой
+        /// </summary>
+        public string prDayRefundSumOnTax4Str => this.prDayRefundSumOnTax4.ToString();
+
+        /// <summary>
+        /// Сумма возвратов за день по налогу Д строкой
+        /// </summary>
+        public string prDayRefundSumOnTax5Str => this.prDayRefundSumOnTax5.ToString();
+
+        /// <summary>
+        /// Сумма возвратов за день по налогу Е строкой
+        /// </summary>
+        public string prDayRefundSumOnTax6Str => this.prDayRefundSumOnTax6.ToString();
+
+        /// <summary>
+        /// Дата окончания дня (последнего отчета с гашением)
+        /// </summary>
+        public DateTime prDayEndDate
+        {
+            get
+            {
+                var value = this.prLastZReportDate ?? DateTime.MinValue;
+                Log.Debug($"Get prop [prDayEndDate], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Дата окончания дня строкой
+        /// </summary>
+        public string prDayEndDateStr => this.prDayEndDate.ToString("dd.MM.yyyy");
+
+        /// <summary>
+        /// Время окончания дня (последнего отчета с гашением)
+        /// </summary>
+        public DateTime prDayEndTime
+        {
+            get
+            {
+                var value = this.prLastZReportDate ?? DateTime.MinValue;
+                Log.Debug($"Get prop [prDayEndTime], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Время окончания дня строкой
+        /// </summary>
+        public string prDayEndTimeStr => this.prDayEndTime.ToString("HH:mm:ss");
+
+        /// <summary>
+        /// Результат последней команды
+        /// </summary>
+        public byte prGetResultByte => this.prGetStatusByte;
+
+        /// <summary>
+        /// Резервный байт статуса
+        /// </summary>
+        public byte prGetReserveByte
+        {
+            get
+            {
+                var value = (byte)0;
+                Log.Debug($"Get prop [prGetReserveByte], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма наценок за день на продажи
+        /// </summary>
+        public ulong prDayMarkupSumOnSales
+        {
+            get
+            {
+                var value = 0UL;
+                Log.Debug($"Get prop [prDayMarkupSumOnSales], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма наценок за день на продажи строкой
+        /// </summary>
+        public string prDayMarkupSumOnSalesStr => this.prDayMarkupSumOnSales.ToString();
+
+        /// <summary>
+        /// Количество отмен в чеках продажи за день
+        /// </summary>
+        public byte prDaySaleCancelingsCount
+        {
+            get
+            {
+                var value = (byte)0;
+                Log.Debug($"Get prop [prDaySaleCancelingsCount], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Количество отмен в чеках продажи за день строкой
+        /// </summary>
+        public string prDaySaleCancelingsCountStr => this.prDaySaleCancelingsCount.ToString();
+
+        /// <summary>
+        /// Сумма отмен в чеках продажи за день
+        /// </summary>
+        public ulong prDaySaleCancelingsSum
+        {
+            get
+            {
+                var value = 0UL;
+                Log.Debug($"Get prop [prDaySaleCancelingsSum], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма отмен в чеках продажи за день строкой
+        /// </summary>
+        public string prDaySaleCancelingsSumStr => this.prDaySaleCancelingsSum.ToString();
+
+        /// <summary>
+        /// Количество отмен в чеках возврата за день
+        /// </summary>
+        public byte prDayRefundCancelingsCount
+        {
+            get
+            {
+                var value = (byte)0;
+                Log.Debug($"Get prop [prDayRefundCancelingsCount], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Количество отмен в чеках возврата за день строкой
+        /// </summary>
+        public string prDayRefundCancelingsCountStr => this.prDayRefundCancelingsCount.ToString();
+
+        /// <summary>
+        /// Сумма отмен в чеках возврата за день
+        /// </summary>
+        public ulong prDayRefundCancelingsSum
+        {
+            get
+            {
+                var value = 0UL;
+                Log.Debug($"Get prop [prDayRefundCancelingsSum], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма отмен в чеках возврата за день строкой
+        /// </summary>
+        public string prDayRefundCancelingsSumStr => this.prDayRefundCancelingsSum.ToString();
+
+        /// <summary>
+        /// Сумма аннулированных чеков продажи
+        /// </summary>
+        public ulong prDayAnnuledSaleReceiptsSum
+        {
+            get
+            {
+                var value = 0UL;
+                Log.Debug($"Get prop [prDayAnnuledSaleReceiptsSum], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма аннулированных чеков продажи строкой
+        /// </summary>
+        public string prDayAnnuledSaleReceiptsSumStr => this.prDayAnnuledSaleReceiptsSum.ToString();
+
+        /// <summary>
+        /// Сумма аннулированных чеков возврата
+        /// </summary>
+        public ulong prDayAnnuledRefundReceiptsSum
+        {
+            get
+            {
+                var value = 0UL;
+                Log.Debug($"Get prop [prDayAnnuledRefundReceiptsSum], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма аннулированных чеков возврата строкой
+        /// </summary>
+        public string prDayAnnuledRefundReceiptsSumStr => this.prDayAnnuledRefundReceiptsSum.ToString();
+
+        /// <summary>
+        /// Сумма налога А в активном чеке
+        /// </summary>
+        public ulong prCurReceiptTax1Sum
+        {
+            get
+            {
+                var value = 0UL;
+                Log.Debug($"Get prop [prCurReceiptTax1Sum], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма налога А в активном чеке строкой
+        /// </summary>
+        public string prCurReceiptTax1SumStr => this.prCurReceiptTax1Sum.ToString();
+
+        /// <summary>
+        /// Сумма налога Б в активном чеке
+        /// </summary>
+        public ulong prCurReceiptTax2Sum
+        {
+            get
+            {
+                var value = 0UL;
+                Log.Debug($"Get prop [prCurReceiptTax2Sum], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма налога Б в активном чеке строкой
+        /// </summary>
+        public string prCurReceiptTax2SumStr => this.prCurReceiptTax2Sum.ToString();
+
+        /// <summary>
+        /// Сумма налога В в активном чеке
+        /// </summary>
+        public ulong prCurReceiptTax3Sum
+        {
+            get
+            {
+                var value = 0UL;
+                Log.Debug($"Get prop [prCurReceiptTax3Sum], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма налога В в активном чеке строкой
+        /// </summary>
+        public string prCurReceiptTax3SumStr => this.prCurReceiptTax3Sum.ToString();
+
+        /// <summary>
+        /// Сумма налога Г в активном чеке
+        /// </summary>
+        public ulong prCurReceiptTax4Sum
+        {
+            get
+            {
+                var value = 0UL;
+                Log.Debug($"Get prop [prCurReceiptTax4Sum], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма налога Г в активном чеке строкой
+        /// </summary>
+        public string prCurReceiptTax4SumStr => this.prCurReceiptTax4Sum.ToString();
+
+        /// <summary>
+        /// Сумма налога Д в активном чеке
+        /// </summary>
+        public ulong prCurReceiptTax5Sum
+        {
+            get
+            {
+                var value = 0UL;
+                Log.Debug($"Get prop [prCurReceiptTax5Sum], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма налога Д в активном чеке строкой
+        /// </summary>
+        public string prCurReceiptTax5SumStr => this.prCurReceiptTax5Sum.ToString();
+
+        /// <summary>
+        /// Сумма налога Е в активном чеке
+        /// </summary>
+        public ulong prCurReceiptTax6Sum
+        {
+            get
+            {
+                var value = 0UL;
+                Log.Debug($"Get prop [prCurReceiptTax6Sum], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма налога Е в активном чеке строкой
+        /// </summary>
+        public string prCurReceiptTax6SumStr => this.prCurReceiptTax6Sum.ToString();
+
+        /// <summary>
+        /// Наименование товара из памяти ФРРО
+        /// </summary>
+        public string prItemName
+        {
+            get
+            {
+                var value = string.Empty;
+                Log.Debug($"Get prop [prItemName], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Цена товара из памяти ФРРО
+        /// </summary>
+        public int prItemPrice
+        {
+            get
+            {
+                var value = 0;
+                Log.Debug($"Get prop [prItemPrice], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Количество продаж товара из памяти ФРРО
+        /// </summary>
+        public int prItemSaleQuantity
+        {
+            get
+            {
+                var value = 0;
+                Log.Debug($"Get prop [prItemSaleQuantity], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Точность количества продаж товара из памяти ФРРО
+        /// </summary>
+        public uint prItemSaleQtyPrecision
+        {
+            get
+            {
+                var value = 0U;
+                Log.Debug($"Get prop [prItemSaleQtyPrecision], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Налог товара из памяти ФРРО
+        /// </summary>
+        public byte prItemTax
+        {
+            get
+            {
+                var value = (byte)0;
+                Log.Debug($"Get prop [prItemTax], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма продаж товара из памяти ФРРО
+        /// </summary>
+        public long prItemSaleSum
+        {
+            get
+            {
+                var value = 0L;
+                Log.Debug($"Get prop [prItemSaleSum], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма продаж товара из памяти ФРРО строкой
+        /// </summary>
+        public string prItemSaleSumStr => this.prItemSaleSum.ToString();
+
+        /// <summary>
+        /// Количество возвратов товара из памяти ФРРО
+        /// </summary>
+        public int prItemRefundQuantity
+        {
+            get
+            {
+                var value = 0;
+                Log.Debug($"Get prop [prItemRefundQuantity], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Точность количества возвратов товара из памяти ФРРО
+        /// </summary>
+        public uint prItemRefundQtyPrecision
+        {
+            get
+            {
+                var value = 0U;
+                Log.Debug($"Get prop [prItemRefundQtyPrecision], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма возвратов товара из памяти ФРРО
+        /// </summary>
+        public long prItemRefundSum
+        {
+            get
+            {
+                var value = 0L;
+                Log.Debug($"Get prop [prItemRefundSum], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Сумма возвратов товара из памяти ФРРО строкой
+        /// </summary>
+        public string prItemRefundSumStr => this.prItemRefundSum.ToString();
+
+        /// <summary>
+        /// Ошибка модема
+        /// </summary>
+        public byte prModemError
+        {
+            get
+            {
+                var value = (byte)0;
+                Log.Debug($"Get prop [prModemError], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Пароль пользователя
+        /// </summary>
+        public byte prUserPassword
+        {
+            get
+            {
+                var value = (byte)0;
+                Log.Debug($"Get prop [prUserPassword], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Пароль пользователя строкой
+        /// </summary>
+        public string prUserPasswordStr => this.prUserPassword.ToString();
+
+        /// <summary>
+        /// Дата записи ставок налогов
+        /// </summary>
+        public DateTime prTaxRatesDate
+        {
+            get
+            {
+                var value = DateTime.MinValue;
+                Log.Debug($"Get prop [prTaxRatesDate], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Дата записи ставок налогов строкой
+        /// </summary>
+        public string prTaxRatesDateStr
+        {
+            get
+            {
+                var value = string.Empty;
+                Log.Debug($"Get prop [prTaxRatesDateStr], value=[{value}]");
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Признак окончания чековой ленты
+        /// </summary>
+        /// <returns>Результат выполнения метода</returns>
+        public int prTapeEnded([Out] bool Value)
+        {
+            Log.Debug("Calling method [prTapeEnded]");
+            return (int)POS_DFS2.CSErrors.SUCCESS;
+        }
+
+        /// <summary>
+        /// Сумма скидок (DISCOUNT) или надбавок (EXTRA_CHARGE) активного чека в копейках
+        /// </summary>
+        /// <returns>Сумма в копейках</returns>
+        private long ReceiptAdjustments(DiscountType type)
+        {
+            if (openReceipt == null || !UpdateReceipt())
+                return 0;
+
+            double subtotal = 0, sum = 0;
+            foreach (var good in openReceipt.Goods)
+            {
+                var cost = Math.Round(good.Price * good.Quantity);
+                var discount = Math.Round(good.Discount) + Adjustments(good.Discounts, DiscountType.DISCOUNT, cost);
+                var markup = Adjustments(good.Discounts, DiscountType.EXTRA_CHARGE, cost);
+                subtotal += cost - discount + markup;
+                sum += type == DiscountType.DISCOUNT ? discount : markup;
+            }
+            return (long)(sum + Adjustments(openReceipt.Discounts, type, subtotal));
+        }
+
+        /// <summary>
+        /// Сумма скидок или надбавок одного типа от базовой суммы
+        /// </summary>
+        /// <returns>Сумма в копейках</returns>
+        private static double Adjustments(IEnumerable<DiscountPayload> list, DiscountType type, double baseSum)
+        {
+            return list.Where(d => d.Type == type).Sum(d => d.Mode == DiscountMode.PERCENT ? Math.Round(baseSum * d.Value / 100) : Math.Round(d.Value));
+        }
+
+        /// <summary>
+        /// Сумма оплат активного чека по форме оплаты
+        /// </summary>
+        /// <returns>Сумма в копейках</returns>
+        private ulong CurReceiptPayFormSum(uint payForm)
+        {
+            var label = GetPaymentName(payForm - 1);
+            var value = (ulong)(paymentInfoEx?.Payments.Where(p => p.Label == label).Sum(p => p.Value) ?? 0);
+            Log.Debug($"Get prop [prCurReceiptPayForm{payForm}Sum], value=[{value}]");
+            return value;
+        }
+
+        /// <summary>
+        /// Оборот за день по налогу
+        /// </summary>
+        /// <returns>Сумма в копейках</returns>
+        private ulong DayTaxTurnover(string symbol, bool isRefund)
+        {
+            var tax = currentShift.Taxes.Where(t => t.Symbol == symbol).FirstOrDefault();
+            var value = (ulong)((isRefund ? tax?.Returns_turnover : tax?.Sales_turnover) ?? 0);
+            Log.Debug($"Get prop [prDay{(isRefund ? "Refund" : "Sale")}SumOnTax {symbol}], value=[{value}]");
+            return value;
+        }
         #endregion
     }
 }
