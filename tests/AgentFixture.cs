@@ -76,7 +76,7 @@ public sealed class TestAgent : IDisposable
     public void Dispose()
     {
         Server.Dispose();
-        foreach (var dir in instances.Append(Data))
+        foreach (var dir in instances.Append(Data).Where(Directory.Exists))
             Directory.Delete(dir, true);
     }
 
