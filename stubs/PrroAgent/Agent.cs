@@ -126,8 +126,6 @@ public class Agent(string dataDir, bool offline)
             throw new AgentException(400, $"Сума оплат {Money(paid)} менша за суму чека {Money(total)}");
         if (cashless > total)
             throw new AgentException(400, $"Решта з безготівкової оплати неможлива: {Money(cashless)} більше за суму чека {Money(total)}");
-        if (offline && OfflineCodes == 0)
-            throw new AgentException(409, "Офлайн-коди вичерпано");
 
         // the receipt discounts and markups are spread over the goods by their sums, the last takes the remainder
         var rest = total - (long)subtotal;
@@ -200,12 +198,11 @@ public class Agent(string dataDir, bool offline)
     {
         RequireOpenShift();
         if (sum < 0)
-            TakeCash(-sum);
-        else
-            Shift.Balance.Balance += sum;
-        if (sum < 0) Shift.Balance.Service_out += -sum; else Shift.Balance.Service_in += sum;
+            RequireCash(-sum);
         var receipt = new Receipt { Type = sum < 0 ? "SERVICE_OUT" : "SERVICE_IN", PayloadResponse = new Totals { TotalSum = Math.Abs(sum), TotalPayment = Math.Abs(sum) } };
         Register(receipt);
+        Shift.Balance.Balance += sum;
+        if (sum < 0) Shift.Balance.Service_out += -sum; else Shift.Balance.Service_in += sum;
         receipt.Text = new StringBuilder(Title()).AppendLine(sum < 0 ? "СЛУЖБОВА ВИДАЧА" : "СЛУЖБОВЕ ВНЕСЕННЯ")
             .AppendLine($"СУМА: {Money(Math.Abs(sum))}").Append(Footer(receipt)).ToString();
         Print($"receipt-{receipt.Number}", receipt.Text);
@@ -219,15 +216,16 @@ public class Agent(string dataDir, bool offline)
         var payment = receipt.Payments?.FirstOrDefault() ?? throw new AgentException(400, "Немає оплати карткою");
         var cash = (long)Math.Round(payment.Value);
         var commission = (long)Math.Round(payment.Commission);
-        TakeCash(cash);
-        Shift.Info.CashWithdrawalReceiptsCount++;
-        Shift.Info.ActiveBalance.CashWithdrawal += cash;
-        Shift.Info.ActiveBalance.CashWithdrawalCommission += commission;
+        RequireCash(cash);
         receipt.Type = "CASH_WITHDRAWAL";
         receipt.Goods = [];
         receipt.Discounts = [];
         receipt.PayloadResponse = new Totals { TotalSum = cash + commission, TotalPayment = cash + commission };
         Register(receipt);
+        Shift.Balance.Balance -= cash;
+        Shift.Info.CashWithdrawalReceiptsCount++;
+        Shift.Info.ActiveBalance.CashWithdrawal += cash;
+        Shift.Info.ActiveBalance.CashWithdrawalCommission += commission;
         receipt.Text = new StringBuilder(Title()).AppendLine("ВИДАЧА ГОТІВКИ")
             .AppendLine($"Сума: {Money(cash)}").AppendLine($"Комісія: {Money(commission)}")
             .AppendLine($"{payment.Label}: {Money(cash + commission)} {payment.CardMask}").Append(Footer(receipt)).ToString();
@@ -236,11 +234,10 @@ public class Agent(string dataDir, bool offline)
         return receipt;
     }
 
-    private void TakeCash(long sum)
+    private void RequireCash(long sum)
     {
         if (sum > Shift.Balance.Balance)
             throw new AgentException(400, $"Сума видачі {Money(sum)} більша за готівку в касі {Money(Shift.Balance.Balance)}");
-        Shift.Balance.Balance -= sum;
     }
 
     public object NonFiscal(NonFiscalRequest request)
@@ -253,9 +250,11 @@ public class Agent(string dataDir, bool offline)
 
     public object Email(string id, string email) => new { sent = Mail(email, Find(id)) };
 
-    /// <summary>Numbers the fiscal document, gives it a fiscal code and keeps it.</summary>
+    /// <summary>Numbers the fiscal document, gives it a fiscal code (offline, one of the codes) and keeps it.</summary>
     private void Register(Receipt receipt)
     {
+        if (offline && OfflineCodes == 0)
+            throw new AgentException(409, "Офлайн-коди вичерпано");
         var number = ++Kasa.Documents_state.Last_receipt_code;
         receipt.Number = number;
         receipt.ExternalId = Guid.NewGuid().ToString();
