@@ -74,9 +74,9 @@ public sealed class AgentServer : IDisposable
         {
             (status, result) = (e.Status, new Message(e.Message));
         }
-        catch (JsonException e)
+        catch (Exception e)
         {
-            (status, result) = (400, new Message(e.Message));
+            (status, result) = (e is JsonException ? 400 : 500, new Message(e.Message));
         }
         var page = result as Page ?? new Page("application/json", JsonSerializer.Serialize(result, Json));
         var bytes = Encoding.UTF8.GetBytes(page.Body ?? "");

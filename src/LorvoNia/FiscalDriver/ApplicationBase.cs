@@ -686,7 +686,11 @@ namespace LorvoNia.FiscalDriver
         protected string GetLastReceiptTextData()
         {
             Log.Debug("Calling method [GetLastReceiptTextData]");
-            var id = LastReceiptExternalId();
+            return ReceiptText(LastReceiptExternalId());
+        }
+
+        private string ReceiptText(string id)
+        {
             return id == null ? null : Send(Method.Get, $"receipts/{id}/text")?.Content;
         }
 
@@ -696,14 +700,15 @@ namespace LorvoNia.FiscalDriver
         protected string GetReceiptPath()
         {
             Log.Debug("Calling method [GetReceiptPath]");
-            var text = GetLastReceiptTextData();
+            var id = LastReceiptExternalId();
+            var text = ReceiptText(id);
             if (text == null)
             {
                 return null;
             }
             try
             {
-                var path = Path.Combine(PathDLL, "receipts", LastReceiptExternalId() + ".txt");
+                var path = Path.Combine(PathDLL, "receipts", id + ".txt");
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.WriteAllText(path, text);
                 return path;
