@@ -80,10 +80,7 @@ namespace LorvoNia.FiscalDriver
             {
                 FindInstances();
             }
-            if (GetKasaInfo())
-            {
-                GetShift();
-            }
+            ReadKasaAndShift();
         }
 
         /// <summary>
@@ -150,11 +147,7 @@ namespace LorvoNia.FiscalDriver
                 return InitDriverFromCustomPort(Path.Combine(dir, "com-server"), dir);
             }
             Config.Provider.Url = "http://127.0.0.1:" + port;
-            if (GetKasaInfo())
-            {
-                GetShift();
-            }
-            return isAgentRunning;
+            return ReadKasaAndShift();
         }
 
         /// <summary>
@@ -175,11 +168,7 @@ namespace LorvoNia.FiscalDriver
                 return false;
             }
             Log.Debug($"Calling method [InitDriverFromCustomPort({configDir}, {dir})]");
-            if (GetKasaInfo())
-            {
-                GetShift();
-            }
-            return isAgentRunning;
+            return ReadKasaAndShift();
         }
 
         /// <summary>
@@ -190,11 +179,7 @@ namespace LorvoNia.FiscalDriver
         {
             Log.Debug($"Calling method [InitFromRemoteConfig({apiUrl})]");
             Config.Provider.Url = new Uri(apiUrl).GetLeftPart(UriPartial.Authority);
-            if (GetKasaInfo())
-            {
-                GetShift();
-            }
-            return isAgentRunning;
+            return ReadKasaAndShift();
         }
 
         /// <summary>
@@ -249,6 +234,18 @@ namespace LorvoNia.FiscalDriver
             if (isAgentRunning)
             {
                 kasaInfo = info;
+            }
+            return isAgentRunning;
+        }
+
+        /// <summary>
+        /// Прочитати дані каси та зміну; true - агент відповів
+        /// </summary>
+        private bool ReadKasaAndShift()
+        {
+            if (GetKasaInfo())
+            {
+                GetShift();
             }
             return isAgentRunning;
         }
