@@ -163,6 +163,14 @@ public class FiscalPrinterTests
         Assert.Contains(id, printer.GetLastReceiptJSON);
         Assert.True(printer.GetReceiptSchemaJSON(id, out var schema));
         Assert.Contains("\"Кава\"", schema);
+
+        // a percentage item discount, and a paid receipt kept off paper
+        Assert.True(printer.beginFiscalReceipt(0, "Касир"));
+        Assert.True(printer.printRecItemEx("7", "Чай", 100, 1, 1, 0, 0, 10));
+        Assert.True(printer.printRecTotal(100, 0));
+        Assert.True(printer.endFiscalReceiptWithReturnDataJSON(out _, false), printer.LastErrorText);
+        Assert.Equal(9000, agent.State.LastReceipt.PayloadResponse.TotalSum);
+        Assert.Single(agent.Printed("receipt"));
     }
 
     [Fact]

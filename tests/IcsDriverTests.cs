@@ -62,6 +62,7 @@ public class IcsDriverTests
         Assert.Equal(3690L, ics.prSumBalance);
         Assert.Equal(0, ics.FPPaymentByCard(0, 3690, false, true, "4111 **** 1111", "A1", false));
         Assert.Equal((0L, 5000UL, 3690UL), (ics.prSumBalance, ics.prCurReceiptPayForm4Sum, ics.prCurReceiptPayForm1Sum));
+        Assert.Equal("5000", ics.prCurReceiptPayForm4SumStr);
         Assert.True(ics.FPCloseReceipt(), ics.prGetErrorText);
 
         var receipt = agent.State.LastReceipt;
@@ -96,6 +97,11 @@ public class IcsDriverTests
         Assert.Equal(("RETURN", sale), (agent.State.LastReceipt.Type, agent.State.LastReceipt.RelatedReceiptId));
         Assert.Equal((1, 7500UL, 7500UL), (ics.prDayRefundReceiptsCount, ics.prDayRefundSumOnPayForm4, ics.prDayRefundSumOnTax2));
         Assert.Equal(2500, ics.prCashDrawerSum);
+
+        Assert.True(ics.FPMakeZReport(0));
+        agent.Server.Dispose();
+        Assert.False(ics.FPRefundItemStr(1, 0, false, false, false, 4000, 1, "Кава", "1"));
+        Assert.False(ics.FPRefundItemExtStr(1, 0, false, false, false, 3000, 1, "Торт", "3", 500));
     }
 
     [Fact]
@@ -161,6 +167,10 @@ public class IcsDriverTests
         var reports = agent.Printed("periodic");
         Assert.All(reports[..2], r => Assert.Contains("СКОРОЧЕНИЙ", r));
         Assert.All(reports[2..], r => Assert.Contains("Z № 1", r));
+
+        agent.Server.Dispose();
+        Assert.False(ics.FPMakePeriodicShortReportOnDate(0, DateTime.Today, DateTime.Today));
+        Assert.False(ics.FPMakePeriodicShortReportOnDateStr(0, Today, Today));
     }
 
     [Fact]
@@ -266,6 +276,7 @@ public class IcsDriverTests
         var ics = agent.Ics();
         Assert.False(ics.SetEmail("not-an-email"));
         Assert.Equal("Not valid email address", ics.prGetErrorText);
+        Assert.False(ics.SetEmail(null));
         Assert.True(ics.SetEmail("buyer@example.com"));
         Assert.True(ics.SetPhone("+380501234567"));
         Sell(ics, 1000, 1000);
@@ -303,5 +314,6 @@ public class IcsDriverTests
             Assert.Equal(0, method.Invoke(ics, args));
         }
         Assert.Empty(agent.Printed());
+        Assert.False(ics.prPrinterError || ics.prTapeNearEnd);
     }
 }

@@ -38,6 +38,8 @@ public class KasaTests
         Assert.Equal(("escpos", "POS-80", 1.5m), (agent.State.Printer.Type, agent.State.Printer.Name, agent.State.Printer.QrScale));
         Assert.True(printer.printXReport());
         Assert.Single(agent.Printed("x-report"));
+        Assert.True(((Lorvonia.Common.ILorvoniaKasa)kasa).SetupPrinter("escpos", "POS-80", 2.0));
+        Assert.Equal(2m, agent.State.Printer.QrScale);
 
         Assert.True(kasa.RemovePrinter());
         Assert.Null(agent.State.Printer);

@@ -219,7 +219,7 @@ namespace Lorvonia.Common
         string prTaxRatesDateStr { get; }
         [DispId(271)]
         bool prAddTaxType { get; set; }
-        [DispId(271)]
+        [DispId(272)]
         int prTaxRate1 { get; set; }
         [DispId(273)]
         int prTaxRate2 { get; set; }
@@ -376,25 +376,25 @@ namespace Lorvonia.Common
         [DispId(343)]
         UInt64 prCurReceiptPayForm10Sum { get; }
         [DispId(463)]
-        Int32 prCurReceiptPayForm1SumStr { get; }
+        string prCurReceiptPayForm1SumStr { get; }
         [DispId(464)]
-        Int32 prCurReceiptPayForm2SumStr { get; }
+        string prCurReceiptPayForm2SumStr { get; }
         [DispId(465)]
-        Int32 prCurReceiptPayForm3SumStr { get; }
+        string prCurReceiptPayForm3SumStr { get; }
         [DispId(466)]
-        Int32 prCurReceiptPayForm4SumStr { get; }
+        string prCurReceiptPayForm4SumStr { get; }
         [DispId(467)]
-        Int32 prCurReceiptPayForm5SumStr { get; }
+        string prCurReceiptPayForm5SumStr { get; }
         [DispId(468)]
-        Int32 prCurReceiptPayForm6SumStr { get; }
+        string prCurReceiptPayForm6SumStr { get; }
         [DispId(469)]
-        Int32 prCurReceiptPayForm7SumStr { get; }
+        string prCurReceiptPayForm7SumStr { get; }
         [DispId(470)]
-        Int32 prCurReceiptPayForm8SumStr { get; }
+        string prCurReceiptPayForm8SumStr { get; }
         [DispId(471)]
-        Int32 prCurReceiptPayForm9SumStr { get; }
+        string prCurReceiptPayForm9SumStr { get; }
         [DispId(472)]
-        Int32 prCurReceiptPayForm10SumStr { get; }
+        string prCurReceiptPayForm10SumStr { get; }
         [DispId(344)]
         bool prPrinterError { get; }
         [DispId(345)]

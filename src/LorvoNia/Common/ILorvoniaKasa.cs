@@ -13,7 +13,7 @@ namespace Lorvonia.Common
         bool Init(bool openShift);
 
         [DispId(3)]
-        bool SetupPrinter(string type, string name, decimal? qrScale = null);
+        bool SetupPrinter(string type, string name, object qrScale = null);
 
         [DispId(4)]
         bool RemovePrinter();

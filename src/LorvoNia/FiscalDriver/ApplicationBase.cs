@@ -8,6 +8,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -208,10 +209,10 @@ namespace LorvoNia.FiscalDriver
         /// <summary>
         /// Встановити принтер агента
         /// </summary>
-        public bool SetupPrinter(string type, string name, decimal? qrScale = null)
+        public bool SetupPrinter(string type, string name, object qrScale = null)
         {
             Log.Debug($"Calling method [SetupPrinter({type}, {name}, {qrScale})]");
-            return Send(Method.Put, "printer", new { type, name, qrScale }) != null;
+            return Send(Method.Put, "printer", new { type, name, qrScale = qrScale == null ? (decimal?)null : Convert.ToDecimal(qrScale, CultureInfo.InvariantCulture) }) != null;
         }
 
         /// <summary>

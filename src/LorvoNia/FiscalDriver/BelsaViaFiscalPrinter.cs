@@ -361,6 +361,7 @@ namespace LorvoNia.FiscalDriver
 					Print = print
 				};
 			}
+			lastPaymentInfo.Print = print;
 
 			if (!string.IsNullOrEmpty(RelatedReceiptId))
 			{
@@ -569,6 +570,8 @@ namespace LorvoNia.FiscalDriver
 		{
 			Log.Information("Calling method [printRecItemEx], code={code}, name={name}, price={price}, qty={qty}, tax1={tax1}, tax2={tax2}, sumDisc={sumDisc}, perDisc={perDisc}"
 				, code, name, price, qty, tax1, tax2, sumDisc, perDisc);
+            if (perDisc != 0.0)
+				sumDisc = price * qty * perDisc / 100.0;
 			bool returnSign = currentCheckType == 1;
 			System.Collections.Generic.List<int> taxList = new System.Collections.Generic.List<int>();
 

@@ -338,7 +338,7 @@ namespace LorvoNia.FiscalDriver
             Log.Debug($"Calling method [FPMakePeriodicShortReportOnDate], {FirstDate:yyyyMMdd} - {LastDate:yyyyMMdd}");
             if (CreatePeriodicalReport(FirstDate.ToString("yyyyMMdd"), LastDate.ToString("yyyyMMdd"), true))
                 return true;
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace LorvoNia.FiscalDriver
             Log.Debug("Calling method [FPMakePeriodicShortReportOnDateStr], " + FirstDateStr + " - " + LastDateStr);
             if (CreatePeriodicalReport(FirstDateStr, LastDateStr, true))
                 return true;
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -621,8 +621,7 @@ namespace LorvoNia.FiscalDriver
             Log.Debug("Calling method [FPRefundItemStr], Qty={Qty}, QtyPrecision={QtyPrecision}, PrintEAN13={PrintEAN13}, PrintSingleQty={PrintSingleQty}, PrintFromMemory={PrintFromMemory}, ItemPrice={ItemPrice}, ItemTax={ItemTax}, ItemName={ItemName}, ItemCodeStr={ItemCodeStr}",
                 Qty, QtyPrecision, PrintEAN13, PrintSingleQty, PrintFromMemory, ItemPrice, ItemTax, ItemName, ItemCodeStr);
 
-            this.AddReceiptItem(ItemName, ItemPrice, Qty, new List<int>{ItemTax}, 0, true, ItemCodeStr);
-            return true;
+            return this.AddReceiptItem(ItemName, ItemPrice, Qty, new List<int>{ItemTax}, 0, true, ItemCodeStr);
         }
 
         /// <summary>
@@ -654,8 +653,7 @@ namespace LorvoNia.FiscalDriver
             Log.Debug("Calling method [FPRefundItemExtStr], Qty={Qty}, QtyPrecision={QtyPrecision}, PrintEAN13={PrintEAN13}, PrintSingleQty={PrintSingleQty}, PrintFromMemory={PrintFromMemory}, ItemPrice={ItemPrice}, ItemTax={ItemTax}, ItemName={ItemName}, ItemCodeStr={ItemCodeStr}, ItemDiscount={ItemDiscount}",
                 Qty, QtyPrecision, PrintEAN13, PrintSingleQty, PrintFromMemory, ItemPrice, ItemTax, ItemName, ItemCodeStr, ItemDiscount);
 
-            this.AddReceiptItem(ItemName, ItemPrice, Qty, new List<int> { ItemTax }, ItemDiscount, true, ItemCodeStr);
-            return true;
+            return this.AddReceiptItem(ItemName, ItemPrice, Qty, new List<int> { ItemTax }, ItemDiscount, true, ItemCodeStr);
         }
 
         /// <summary>
@@ -1085,14 +1083,14 @@ namespace LorvoNia.FiscalDriver
             get
             {
                 Log.Debug("Get prop [prPrinterError]");
-                return true;
+                return false;
             }
         }
 
         /// <summary>
         /// Признак близкого окончания чековой ленты
         /// </summary>
-        public bool prTapeNearEnd => true;
+        public bool prTapeNearEnd => false;
 
         /// <summary>
         /// Количество кассовых чеков продажи сформированных в течении дня без учета чеков внесения/выплаты
@@ -2394,7 +2392,7 @@ namespace LorvoNia.FiscalDriver
 
         private bool IsValidEmail2(string email)
         {
-            var trimmedEmail = email.Trim();
+            var trimmedEmail = email?.Trim() ?? string.Empty;
 
             if (trimmedEmail.EndsWith("."))
             {
@@ -3522,54 +3520,54 @@ namespace LorvoNia.FiscalDriver
         public ulong prCurReceiptPayForm10Sum => CurReceiptPayFormSum(10);
 
         /// <summary>
-        /// Сумма оплат по форме оплаты 1 в активном чеке (Int32)
+        /// Сумма оплат по форме оплаты 1 в активном чеке строкой
         /// </summary>
-        public int prCurReceiptPayForm1SumStr => (int)this.prCurReceiptPayForm1Sum;
+        public string prCurReceiptPayForm1SumStr => this.prCurReceiptPayForm1Sum.ToString();
 
         /// <summary>
-        /// Сумма оплат по форме оплаты 2 в активном чеке (Int32)
+        /// Сумма оплат по форме оплаты 2 в активном чеке строкой
         /// </summary>
-        public int prCurReceiptPayForm2SumStr => (int)this.prCurReceiptPayForm2Sum;
+        public string prCurReceiptPayForm2SumStr => this.prCurReceiptPayForm2Sum.ToString();
 
         /// <summary>
-        /// Сумма оплат по форме оплаты 3 в активном чеке (Int32)
+        /// Сумма оплат по форме оплаты 3 в активном чеке строкой
         /// </summary>
-        public int prCurReceiptPayForm3SumStr => (int)this.prCurReceiptPayForm3Sum;
+        public string prCurReceiptPayForm3SumStr => this.prCurReceiptPayForm3Sum.ToString();
 
         /// <summary>
-        /// Сумма оплат по форме оплаты 4 в активном чеке (Int32)
+        /// Сумма оплат по форме оплаты 4 в активном чеке строкой
         /// </summary>
-        public int prCurReceiptPayForm4SumStr => (int)this.prCurReceiptPayForm4Sum;
+        public string prCurReceiptPayForm4SumStr => this.prCurReceiptPayForm4Sum.ToString();
 
         /// <summary>
-        /// Сумма оплат по форме оплаты 5 в активном чеке (Int32)
+        /// Сумма оплат по форме оплаты 5 в активном чеке строкой
         /// </summary>
-        public int prCurReceiptPayForm5SumStr => (int)this.prCurReceiptPayForm5Sum;
+        public string prCurReceiptPayForm5SumStr => this.prCurReceiptPayForm5Sum.ToString();
 
         /// <summary>
-        /// Сумма оплат по форме оплаты 6 в активном чеке (Int32)
+        /// Сумма оплат по форме оплаты 6 в активном чеке строкой
         /// </summary>
-        public int prCurReceiptPayForm6SumStr => (int)this.prCurReceiptPayForm6Sum;
+        public string prCurReceiptPayForm6SumStr => this.prCurReceiptPayForm6Sum.ToString();
 
         /// <summary>
-        /// Сумма оплат по форме оплаты 7 в активном чеке (Int32)
+        /// Сумма оплат по форме оплаты 7 в активном чеке строкой
         /// </summary>
-        public int prCurReceiptPayForm7SumStr => (int)this.prCurReceiptPayForm7Sum;
+        public string prCurReceiptPayForm7SumStr => this.prCurReceiptPayForm7Sum.ToString();
 
         /// <summary>
-        /// Сумма оплат по форме оплаты 8 в активном чеке (Int32)
+        /// Сумма оплат по форме оплаты 8 в активном чеке строкой
         /// </summary>
-        public int prCurReceiptPayForm8SumStr => (int)this.prCurReceiptPayForm8Sum;
+        public string prCurReceiptPayForm8SumStr => this.prCurReceiptPayForm8Sum.ToString();
 
         /// <summary>
-        /// Сумма оплат по форме оплаты 9 в активном чеке (Int32)
+        /// Сумма оплат по форме оплаты 9 в активном чеке строкой
         /// </summary>
-        public int prCurReceiptPayForm9SumStr => (int)this.prCurReceiptPayForm9Sum;
+        public string prCurReceiptPayForm9SumStr => this.prCurReceiptPayForm9Sum.ToString();
 
         /// <summary>
-        /// Сумма оплат по форме оплаты 10 в активном чеке (Int32)
+        /// Сумма оплат по форме оплаты 10 в активном чеке строкой
         /// </summary>
-        public int prCurReceiptPayForm10SumStr => (int)this.prCurReceiptPayForm10Sum;
+        public string prCurReceiptPayForm10SumStr => this.prCurReceiptPayForm10Sum.ToString();
 
         /// <summary>
         /// Наименование формы оплаты 1

@@ -78,7 +78,7 @@ namespace LorvoNia.FiscalDriver
         /// Дійсний тільки для ESC-POS принтерів.
         /// </param>
         /// <returns>true - параметри принтера успішно встановлено; false – виникла помилка</returns>
-        public bool SetPrinter(string type, string name, decimal? qrScale = default)
+        public bool SetPrinter(string type, string name, object qrScale = default)
         {
             Log.Debug($"Calling method [{nameof(SetPrinter)}({type}, {name}, {qrScale})]");
             return SetupPrinter(type, name, qrScale);
