@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Lorvonia.Tests;
 
-/// <summary>AddIn: A1 settings description, A2 error descriptions.</summary>
+/// <summary>AddIn: the settings description and the error descriptions.</summary>
 public class AddInTests
 {
     private static string[] Pages(XDocument xml) => xml.Root.Elements("Page").Select(p => (string)p.Attribute("Caption")).ToArray();

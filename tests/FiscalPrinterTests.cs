@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Lorvonia.Tests;
 
-/// <summary>Lorvonia.FiscalPrinter: one test a job (B1..B16).</summary>
+/// <summary>Lorvonia.FiscalPrinter: one test a job.</summary>
 public class FiscalPrinterTests
 {
     /// <summary>A cash sale of one good at 20% VAT.</summary>

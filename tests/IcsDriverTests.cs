@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Lorvonia.Tests;
 
-/// <summary>Lorvonia.ICS_EP_08: one test a job (C1..C16).</summary>
+/// <summary>Lorvonia.ICS_EP_08: one test a job.</summary>
 public class IcsDriverTests
 {
     private static readonly string Today = DateTime.Now.ToString("yyyyMMdd");

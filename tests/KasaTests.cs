@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Lorvonia.Tests;
 
-/// <summary>Lorvonia.Kasa: K1 connect, K2 printer, K3 errors and version.</summary>
+/// <summary>Lorvonia.Kasa: connect, printer, errors and version.</summary>
 public class KasaTests
 {
     [Fact]
