@@ -294,8 +294,8 @@ namespace LorvoNia.FiscalDriver
 					{
 						new CardPayment {
 							Type = "CASH",
-							Value = Math.Round(0d),
-							Label = Config.Driver.Payments[0]
+							Value = 0,
+							Label = Config.Driver.Payments[(int)PaymentType.CASH]
 						}
 					},
 					Print = print
@@ -354,8 +354,8 @@ namespace LorvoNia.FiscalDriver
 					{
 						new CardPayment {
 							Type = "CASH",
-							Value = Math.Round(0d),
-							Label = Config.Driver.Payments[0]
+							Value = 0,
+							Label = Config.Driver.Payments[(int)PaymentType.CASH]
 						}
 					},
 					Print = print
@@ -587,10 +587,10 @@ namespace LorvoNia.FiscalDriver
             Log.Debug("Calling method [printRecSubtotalAdjustment],  SumDis={SumDis}, PerDis={PerDis}", SumDis, PerDis);
             discountPayload = new DiscountPayload
             {
-                Mode = (DiscountMode) (Math.Abs(SumDis) > 0 ? 1 : 0),
+                Mode = Math.Abs(SumDis) > 0 ? DiscountMode.VALUE : DiscountMode.PERCENT,
 				Name = SumDis < 0 || PerDis < 0 ? "Знижка" : "Надбавка",
 				Value = Math.Abs(SumDis) > 0 ? Math.Round(Math.Abs(SumDis) * 100) : Math.Abs(PerDis),
-                Type = (DiscountType) (SumDis < 0 || PerDis < 0 ? 0 : 1),
+                Type = SumDis < 0 || PerDis < 0 ? DiscountType.DISCOUNT : DiscountType.EXTRA_CHARGE,
 				Tax_codes = new System.Collections.Generic.List<int>()
 			};
 			
@@ -602,10 +602,10 @@ namespace LorvoNia.FiscalDriver
 			Log.Debug("Calling method [printRecSubtotalAdjustment],  SumDis={SumDis}, PerDis={PerDis}", SumDis, PerDis);
 			discounts.Add(new DiscountPayload
 			{
-				Mode = (DiscountMode)(Math.Abs(SumDis) > 0 ? 1 : 0),
+				Mode = Math.Abs(SumDis) > 0 ? DiscountMode.VALUE : DiscountMode.PERCENT,
                 Name = string.IsNullOrWhiteSpace(name) ? (SumDis < 0 || PerDis < 0 ? "Знижка" : "Надбавка") : name,
                 Value = Math.Abs(SumDis) > 0 ? Math.Round(Math.Abs(SumDis) * 100) : Math.Abs(PerDis),
-				Type = (DiscountType)(SumDis < 0 || PerDis < 0 ? 0 : 1),
+				Type = SumDis < 0 || PerDis < 0 ? DiscountType.DISCOUNT : DiscountType.EXTRA_CHARGE,
 				Tax_codes = new System.Collections.Generic.List<int>()
 			});
 			
@@ -1082,12 +1082,12 @@ namespace LorvoNia.FiscalDriver
             string cardNumberToShow = cardNumber;
             try
             {
-                var tmpAmount = cardNumber.Replace(" ", "").ToCharArray();
-                for (int i = 4; i < tmpAmount.Length - 2; i++)
+                var cardChars = cardNumber.Replace(" ", "").ToCharArray();
+                for (int i = 4; i < cardChars.Length - 2; i++)
                 {
-                    tmpAmount[i] = '*';
+                    cardChars[i] = '*';
                 }
-                cardNumberToShow = new string(tmpAmount);
+                cardNumberToShow = new string(cardChars);
             }
             catch (System.ArgumentException e)
             {

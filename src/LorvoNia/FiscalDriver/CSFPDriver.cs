@@ -1444,8 +1444,7 @@ namespace LorvoNia.FiscalDriver
                 if (shiftInfo == null)
                     return 0;
 
-                object value = shiftInfo.ActiveBalance.CardReturns;
-                value = value ?? 0;
+                long value = shiftInfo.ActiveBalance.CardReturns;
                 Log.Debug($"Get prop [prDayRefundSumOnPayForm1], value=[{value}]");
                 return Convert.ToUInt64(value);
             }

@@ -6,8 +6,7 @@ namespace LorvoNia.FiscalDriver
     {
         public static string ContentToString(this HttpContent httpContent)
         {
-            var readAsStringAsync = httpContent.ReadAsStringAsync();
-            return readAsStringAsync.Result;
+            return httpContent.ReadAsStringAsync().Result;
         }
     }
 }
