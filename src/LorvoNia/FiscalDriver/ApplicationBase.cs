@@ -31,7 +31,7 @@ namespace LorvoNia.FiscalDriver
         protected bool isAgentRunning;
         protected bool isShiftOpen;
         protected bool isReceiptOpen;
-        protected bool isMultiAgengMode;
+        protected bool isMultiAgentMode;
         protected bool IsPawnshop;
         protected string lastErrorText = string.Empty;
 
@@ -76,7 +76,7 @@ namespace LorvoNia.FiscalDriver
                 Config = LoadConfig(PathDLL);
                 SetupLog(PathDLL);
             }
-            isMultiAgengMode = multiAgent;
+            isMultiAgentMode = multiAgent;
             if (multiAgent)
             {
                 FindInstances();

@@ -437,7 +437,7 @@ namespace LorvoNia.FiscalDriver
 			if (int.TryParse(SerialPortName, out int cashRegisterNumber))
 			{
                 InitFromCustomPort(SerialPortName);
-                return isAgentRunning || (isMultiAgengMode && Instances[SerialPortName] != null);
+                return isAgentRunning || (isMultiAgentMode && Instances[SerialPortName] != null);
 			}
 
 			return false;
@@ -451,13 +451,13 @@ namespace LorvoNia.FiscalDriver
 
 			if (isLocalIPAddress(IP))
 			{
-				Log.Debug($"Local kasa, isAgentRunning={isAgentRunning}, isMultiAgengMode={isMultiAgengMode}");
+				Log.Debug($"Local kasa, isAgentRunning={isAgentRunning}, isMultiAgentMode={isMultiAgentMode}");
                 InitFromCustomPort(Convert.ToString(Port));
-                rtn = isAgentRunning || (isMultiAgengMode && Instances[Convert.ToString(Port)] != null);
+                rtn = isAgentRunning || (isMultiAgentMode && Instances[Convert.ToString(Port)] != null);
             }
 			else if (IPAddress.TryParse(IP, out IPAddress addr))
 			{
-				Log.Debug($"Local kasa, isAgentRunning={isAgentRunning}, isMultiAgengMode={isMultiAgengMode}");
+				Log.Debug($"Local kasa, isAgentRunning={isAgentRunning}, isMultiAgentMode={isMultiAgentMode}");
 
 				int timeout = 500;
 				Socket tmpSock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
@@ -685,8 +685,8 @@ namespace LorvoNia.FiscalDriver
         public bool start([In] int PrinterModel)
 		{
 			Log.Debug("Calling method [start]");
-            Log.Debug($"Return isAgentRunning={isAgentRunning} || isMultiAgengMode={isMultiAgengMode}");
-            return isAgentRunning || isMultiAgengMode;
+            Log.Debug($"Return isAgentRunning={isAgentRunning} || isMultiAgentMode={isMultiAgentMode}");
+            return isAgentRunning || isMultiAgentMode;
         }
 
         public bool stop()
